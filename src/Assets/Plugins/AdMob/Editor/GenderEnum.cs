@@ -1,0 +1,5 @@
+public enum AdGender {
+    UNKNOWN,
+    MALE,
+    FEMALE
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Represents mockup ad styles.
+/// </summary>
+public enum AdMockupStyle {
+    DARK,
+    LIGHT
+}

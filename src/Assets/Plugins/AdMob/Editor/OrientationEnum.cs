@@ -1,0 +1,7 @@
+/// <summary>
+/// Ad orientation.
+/// </summary>
+public enum AdOrientation {
+    HORIZONTAL,
+    VERTICAL
+}
