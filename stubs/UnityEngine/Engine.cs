@@ -161,15 +161,9 @@ namespace UnityEngine
             }
             if (Time.timeScale > 0)
             {
-                foreach (MonoBehaviour behaviour in Enabled())
-                {
-                    behaviour.Call("FixedUpdate");
-                }
+                Each("FixedUpdate");
             }
-            foreach (MonoBehaviour behaviour in Enabled())
-            {
-                behaviour.Call("Update");
-            }
+            Each("Update");
             foreach (Invocation invocation in invocations.ToArray())
             {
                 while (invocation.due <= time)
@@ -184,15 +178,20 @@ namespace UnityEngine
             drawn.Clear();
             controls = 0;
             GUI.changed = false;
-            foreach (MonoBehaviour behaviour in Enabled())
-            {
-                behaviour.Call("OnGUI");
-            }
+            Each("OnGUI");
             foreach (GUIText guiText in components.OfType<GUIText>())
             {
                 drawn.Add(guiText.text);
             }
             screen = string.Concat(drawn.Where(text => text != string.Empty).Select(text => text + "\n"));
+        }
+
+        static void Each(string method)
+        {
+            foreach (MonoBehaviour behaviour in Enabled())
+            {
+                behaviour.Call(method);
+            }
         }
 
         static IEnumerable<MonoBehaviour> Enabled()
