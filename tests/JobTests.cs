@@ -100,6 +100,8 @@ public class JobTests
         Assert.Equal(2, PlayerPrefs.GetInt("globalSteps"));
         Assert.Equal(2 * (70 * 9.4F / 60 / 167), PlayerPrefs.GetFloat("globalCalories"), 5);
         Assert.InRange(PlayerPrefs.GetFloat("globalTime"), 2.2f, 2.4f);
+        Run("1;key x;2");
+        Assert.Equal(3, PlayerPrefs.GetInt("globalSteps"));
     }
 
     [Fact]
@@ -119,6 +121,16 @@ public class JobTests
         Assert.Equal(PlayerPrefs.GetFloat("bestTime"), DataController.dataController.allTime);
     }
 
+    [Theory]
+    [InlineData("2;1;2=0;4")]
+    [InlineData("2;1;2=0;1;3")]
+    public void ZeroCirclesDoNotEndTheTraining(string parameters)
+    {
+        Run(parameters);
+        Assert.DoesNotContain("Play EndSound", Run("1;wait 1"));
+        Assert.True(StepController.stepController.enabled);
+    }
+
     [Fact]
     public void SlowerCircleTrainingKeepsTheBestTimeAndFasterOneReplacesIt()
     {
@@ -135,6 +147,15 @@ public class JobTests
     {
         Run("1" + string.Concat(Enumerable.Repeat(";key x", 10)) + ";wait 60");
         Assert.Equal(70 * 5.8F / 60 / 10, StepController.stepController.stepBurn, 5);
+        Run("wait 60");
+        Assert.Equal(70 * 5.8F / 60 / 10, StepController.stepController.stepBurn, 5);
+    }
+
+    [Fact]
+    public void ANewTrainingStartsTheMinuteAgain()
+    {
+        Run("1;2;wait 30;1;key x;wait 31");
+        Assert.Equal(70 * 9.4F / 60 / 167, StepController.stepController.stepBurn, 5);
     }
 
     [Fact]

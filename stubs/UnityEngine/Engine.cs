@@ -55,6 +55,11 @@ namespace UnityEngine
             Engine.invocations.Add(new Invocation { behaviour = this, method = methodName, due = Engine.time + time, repeat = repeatRate });
         }
 
+        public void CancelInvoke(string methodName)
+        {
+            Engine.invocations.RemoveAll(invocation => invocation.behaviour == this && invocation.method == methodName);
+        }
+
         internal void Call(string method)
         {
             MethodInfo info = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);

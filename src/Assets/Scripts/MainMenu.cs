@@ -199,6 +199,7 @@ public class MainMenu : MonoBehaviour {
         if (GUI.Button(button1, LanguageManager.GetText("Start")))
         {
             StepController.stepController.enabled = true;
+            StepController.stepController.stepCounter = 0;
 			StepController.stepController.countSpeed();
             MainMenuWindow = false;
             StartWindow = true;
@@ -279,7 +280,7 @@ public class MainMenu : MonoBehaviour {
 		  
 
 		
-        if ((currentCircle == DataController.dataController.userCircles) && (endTraining!=true))
+        if ((currentCircle > 0) && (currentCircle == DataController.dataController.userCircles) && (endTraining!=true))
         {
             EndTraining();
         }

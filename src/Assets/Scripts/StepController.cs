@@ -68,7 +68,7 @@ public class StepController : MonoBehaviour {
     {
         Debug.Log("Call Invoke");
 		int delta = stepCounter-stepAnalyze; 
-        if (delta <= 88)
+        if (delta > 0 && delta <= 88)
         {
             stepBurn = DataController.dataController.weight* 5.8F / 60 / delta;
         }
@@ -113,6 +113,8 @@ public class StepController : MonoBehaviour {
 	public void countSpeed()
 	{
 		stepBurn = DataController.dataController.weight* 9.4F / 60/ 167;
+		stepAnalyze = stepCounter;
+		CancelInvoke ("LaunchProjectile");
 		InvokeRepeating ("LaunchProjectile", 60, 60);
 	}
 }
