@@ -64,7 +64,7 @@ public class StepController : MonoBehaviour {
         }
     }
 
-    void LaunchProjectile()
+    void CountStepBurn()
     {
         Debug.Log("Call Invoke");
 		int delta = stepCounter-stepAnalyze; 
@@ -114,7 +114,7 @@ public class StepController : MonoBehaviour {
 	{
 		stepBurn = DataController.dataController.weight* 9.4F / 60/ 167;
 		stepAnalyze = stepCounter;
-		CancelInvoke ("LaunchProjectile");
-		InvokeRepeating ("LaunchProjectile", 60, 60);
+		CancelInvoke ("CountStepBurn");
+		InvokeRepeating ("CountStepBurn", 60, 60);
 	}
 }
