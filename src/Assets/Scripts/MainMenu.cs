@@ -6,8 +6,8 @@ public class MainMenu : MonoBehaviour {
     private float yMin;
     private float xMin;
 
-    private string stringToEdit = string.Empty;
-    private string stringToEdit2 = string.Empty;
+    private string circlesText = string.Empty;
+    private string weightText = string.Empty;
     private bool MainMenuWindow;
     private bool StartWindow;
     private bool ParametersWindow;
@@ -18,8 +18,8 @@ public class MainMenu : MonoBehaviour {
     public GUIText runInfo;
     private Rect exitRect;
     private Rect mainLabel;
-    private Rect button1;
-    private Rect Add;
+    private Rect startRect;
+    private Rect addCircleRect;
     public Texture2D marketIcon;
     private bool circleCount;
     private int currentCircle;
@@ -60,15 +60,15 @@ public class MainMenu : MonoBehaviour {
 	void Start () {
 		burnFood = string.Empty;
         runInfo.text = string.Empty;
-        stringToEdit = string.Empty + DataController.dataController.userCircles;
-        stringToEdit2 = string.Empty + DataController.dataController.weight;
+        circlesText = string.Empty + DataController.dataController.userCircles;
+        weightText = string.Empty + DataController.dataController.weight;
         xMin = Screen.width / 20;
         yMin = Screen.height / 20;
         StepController.stepController.enabled = false;
         exitRect = new Rect(xMin, Screen.height - yMin * 4.5f, Screen.width - xMin * 2, yMin * 2);
         mainLabel = new Rect(Screen.width / 2 - xMin * 8, 10, xMin * 16, yMin * 3);
-        button1 = new Rect(xMin, yMin * 3, Screen.width - xMin * 2, yMin * 2);
-        Add = new Rect(xMin, Screen.height - yMin * 8, Screen.width / 2 + xMin * 2, yMin * 2);
+        startRect = new Rect(xMin, yMin * 3, Screen.width - xMin * 2, yMin * 2);
+        addCircleRect = new Rect(xMin, Screen.height - yMin * 8, Screen.width / 2 + xMin * 2, yMin * 2);
         runInfo.fontSize = (int)(Screen.width*0.11f);
 
         switch(DataController.dataController.userLanguageIndex)
@@ -196,7 +196,7 @@ public class MainMenu : MonoBehaviour {
     {
         GUI.Label(mainLabel, LanguageManager.GetText("Welcome"));
        
-        if (GUI.Button(button1, LanguageManager.GetText("Start")))
+        if (GUI.Button(startRect, LanguageManager.GetText("Start")))
         {
             StepController.stepController.enabled = true;
             StepController.stepController.stepCounter = 0;
@@ -246,14 +246,14 @@ public class MainMenu : MonoBehaviour {
         {
 
             GUI.Label(new Rect(0, yMin * 4, (Screen.width - xMin * 6), yMin * 2), LanguageManager.GetText("SelectCircles"));
-            stringToEdit = GUI.TextField(new Rect(Screen.width - xMin * 6, yMin * 4, xMin * 6, yMin * 1.5f), stringToEdit, 25);
+            circlesText = GUI.TextField(new Rect(Screen.width - xMin * 6, yMin * 4, xMin * 6, yMin * 1.5f), circlesText, 25);
         }
         GUI.Label(new Rect(0, yMin * 6, (Screen.width - xMin * 6), yMin * 2), LanguageManager.GetText("SelectWeight"));
-        stringToEdit2 = GUI.TextField(new Rect(Screen.width - xMin * 6, yMin * 6, xMin * 6, yMin * 1.5f), stringToEdit2, 25);
+        weightText = GUI.TextField(new Rect(Screen.width - xMin * 6, yMin * 6, xMin * 6, yMin * 1.5f), weightText, 25);
         if (GUI.changed)
         {
-            bool result=int.TryParse(stringToEdit2, out DataController.dataController.weight);
-            result = int.TryParse(stringToEdit, out DataController.dataController.userCircles);
+            bool result=int.TryParse(weightText, out DataController.dataController.weight);
+            result = int.TryParse(circlesText, out DataController.dataController.userCircles);
 
         }
         if (GUI.Button(exitRect, LanguageManager.GetText("Back")))
@@ -293,7 +293,7 @@ public class MainMenu : MonoBehaviour {
                 Time.timeScale = 0f;
                 paused = true;
             }
-            if ((DataController.dataController.trainingWithCircles != 0) && (GUI.Button(Add, LanguageManager.GetText("AddCircle"))))
+            if ((DataController.dataController.trainingWithCircles != 0) && (GUI.Button(addCircleRect, LanguageManager.GetText("AddCircle"))))
             {
                 sounds[1].Play();
                 currentCircle++;
