@@ -252,8 +252,8 @@ public class MainMenu : MonoBehaviour {
         weightText = GUI.TextField(new Rect(Screen.width - xMin * 6, yMin * 6, xMin * 6, yMin * 1.5f), weightText, 25);
         if (GUI.changed)
         {
-            bool result=int.TryParse(weightText, out DataController.dataController.weight);
-            result = int.TryParse(circlesText, out DataController.dataController.userCircles);
+            int.TryParse(weightText, out DataController.dataController.weight);
+            int.TryParse(circlesText, out DataController.dataController.userCircles);
 
         }
         if (GUI.Button(exitRect, LanguageManager.GetText("Back")))
